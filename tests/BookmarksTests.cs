@@ -40,7 +40,7 @@ public class BookmarksTests
 	{
 		string path = NewPath();
 		new Bookmarks(path).Serialize();
-		new Bookmarks(NewPath());
+		new Bookmarks(NewPath()); // points the shared path elsewhere, so Deserialize must set it back
 		var b = Bookmarks.Deserialize(path);
 		b.RootFolder.Items.Add(new Bookmarks.Bookmark { Name = "added" });
 		b.Serialize();
